@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.iOS;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+
+public class animationStickers : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    public void InitializeANimation(List<Sprite> InSpList)
+    {
+        StartCoroutine(coroSP(InSpList));
+    }
+
+    /// <summary>
+    /// Loops until the component is disabled or destroyed, picking a random sprite every 0.7
+    /// seconds; repeats are possible.
+    /// </summary>
+    IEnumerator coroSP(List<Sprite> InSp)
+    {
+        for (;;)
+        {
+            yield return new WaitForSeconds(0.7f);
+            GetComponent<Image>().sprite = MyUtils.RandomElement(InSp);
+        }
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
