@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 
@@ -167,9 +166,9 @@ public class popFruitHanddler : MonoBehaviour
 
     public void Inst(GameObject instObject, TipeAddingScores isDouble, double stockScores, bool isIce = false)
     {
-        // Rejects only when the list already holds more than MaxFruitCount, so the list may reach
-        // MaxFruitCount + 1.
-        if (GameUI.Instance.ReturnList.Count > MaxFruitCount)
+        // Rejects once the list already holds MaxFruitCount things, so the drink takes at most
+        // MaxFruitCount.
+        if (GameUI.Instance.ReturnList.Count >= MaxFruitCount)
         {
             NativeFeatues.inst.ShowLongToast(Localization.inst.GetString("errFruits"));
             return;

@@ -3,7 +3,6 @@ using DG.Tweening;
 using GlobalStatsLib;
 using UniRx;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

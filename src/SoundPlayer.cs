@@ -1,0 +1,7 @@
+public static class SoundPlayer
+{
+    public static void PlayClick()
+    {
+        SoundController.Instance.Play("click");
+    }
+}
