@@ -1,14 +1,13 @@
 // Stand-in for the Unity engine's UnityEngine.Object: Instantiate copies a whole hierarchy, Destroy
 // takes effect at the end of the frame, after which the object compares equal to null.
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
     public class Object
     {
-        [System.NonSerialized] internal bool destroyed;
-        [System.NonSerialized] private string objectName;
+        internal bool destroyed;
+        private string objectName;
 
         public virtual string name
         {
@@ -36,11 +35,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return base.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return name;
         }
 
         public static GameObject Instantiate(GameObject original, Transform parent = null)
