@@ -103,8 +103,8 @@ public class GlassAndStickersPopup : MonoBehaviour
         {
         case GlobalStatsLib.coctailType.free:
             // Each pick is removed from StickerInit, so no sticker is offered twice; if fewer than
-            // ten remain, RandomElement returns null and null entries get added.
-            for( var i = 0; i < 10; i++ )
+            // ten remain, all of them are offered.
+            for( var i = 0; i < 10 && StickerInit.Count > 0; i++ )
             {
                 GlobalStatsLib.Stickers sp = StickerInit.RandomElement();
                 listNeedSpawn.Add( sp );
@@ -117,7 +117,7 @@ public class GlassAndStickersPopup : MonoBehaviour
             listNeedSpawn = Fruits.Instance.stickersList;
             break;
         case GlobalStatsLib.coctailType.coins:
-            for( var i = 0; i < 15; i++ )
+            for( var i = 0; i < 15 && StickerInit.Count > 0; i++ )
             {
                 GlobalStatsLib.Stickers sp = StickerInit.RandomElement();
                 listNeedSpawn.Add( sp );
@@ -128,9 +128,9 @@ public class GlassAndStickersPopup : MonoBehaviour
             throw new ArgumentOutOfRangeException();
         }
 
-        // Eleven or fewer stickers fit in two rows of the liner prefab, so the scroll area shrinks
+        // Ten or fewer stickers fit in two rows of the liner prefab, so the scroll area shrinks
         // to two rows plus 20 of padding and the popup to sizeEmpty plus two rows plus 60.
-        if( listNeedSpawn.Count <= 11 )
+        if( listNeedSpawn.Count <= 10 )
         {
             ScrollRectOBJ.GetComponent<RectTransform>().sizeDelta = new Vector2(
                 ScrollRectOBJ.GetComponent<RectTransform>().rect.width,

@@ -76,7 +76,7 @@ public class InstFruitButton : MonoBehaviour
                 var cup = thisDrink.transform.eulerAngles.z > 110.0f &&
                           thisDrink.transform.eulerAngles.z < 250.0f;
                 initiater.Inst(InstObjects.RandomElement(),
-                    TipeAddingScores.one,
+                    isdouleLock,
                     stockScores,
                     isIce);
             }

@@ -54,6 +54,7 @@ public class WebCamera : MonoBehaviour
     private void Stop()
     {
         cameraTexture.Stop();
+        Destroy(cameraTexture);
         isPlaying.OnNext(false);
         raw.texture = null;
     }
@@ -81,6 +82,7 @@ public class WebCamera : MonoBehaviour
             )
             .SelectMany(_ => WebCamTexture.devices.ToObservable()
                 .Where(dev => dev.isFrontFacing == IsFrontFacing.Value)
+                .Take(1)
                 .Select(dev => new WebCamTexture(dev.name))
             )
             .Do(tex =>

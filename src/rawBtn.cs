@@ -37,10 +37,13 @@ public class rawBtn : MonoBehaviour
             CameraTexture.Stop();
 
         if (CameraTexture != null)
+        {
+            Destroy(CameraTexture);
             CameraTexture = null;
+        }
 
         // A new WebCamTexture on the default device is made on every enable, after the previous
-        // one is stopped.
+        // one is stopped and destroyed.
         CameraTexture = new WebCamTexture();
         CameraTexture.Play();
         BackgroundTexture.texture = CameraTexture;

@@ -113,6 +113,19 @@ public class DeviceTests : Play
     }
 
     [Fact]
+    public void OnlyOneOfSeveralBackCamerasIsPlayedAndStopped()
+    {
+        WebCamDevice[] devices = WebCamTexture.devices;
+        WebCamTexture.devices = new[] { devices[0], new WebCamDevice { name = "Wide Camera" }, devices[1] };
+        Open("FreeDrink");
+        Said();
+        Do("tap CameraButton", "allow", "tap CameraButton");
+        WebCamTexture.devices = devices;
+        Assert.Equal(new[] { "[camera] Back Camera on", "[camera] Back Camera off" },
+                     Said().Split('\n').Where(line => line.StartsWith("[camera]")));
+    }
+
+    [Fact]
     public void ADeniedCameraStaysOffAndAsksAgain()
     {
         Open("FreeDrink");

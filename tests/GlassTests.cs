@@ -61,6 +61,15 @@ public class GlassTests : Play
     }
 
     [Fact]
+    public void AFreeDrinkOffersEveryStickerWhenFewerThanTenExist()
+    {
+        Open("FreeDrink");
+        Fruits.Instance.stickersList.RemoveRange(6, Scenes.Stickers - 6);
+        Do("tap GlassButton");
+        Assert.Equal(new[] { 5, 1 }, StickerRows());
+    }
+
+    [Fact]
     public void ACoinsDrinkOffersFifteenStickers()
     {
         Open("CoinsDrink");

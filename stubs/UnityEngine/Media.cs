@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's assets and devices: Sprite and AudioClip (blank, a name and a
-// length), AudioSource (prints what it plays) and WebCamTexture (a back and a front camera).
+// length), AudioSource (prints what it plays) and WebCamTexture (a back and a front camera, or
+// the devices a test sets).
 using System.Linq;
 
 namespace UnityEngine
@@ -64,17 +65,11 @@ namespace UnityEngine
 
     public class WebCamTexture : Texture
     {
-        public static WebCamDevice[] devices
+        public static WebCamDevice[] devices =
         {
-            get
-            {
-                return new[]
-                {
-                    new WebCamDevice { name = "Back Camera", isFrontFacing = false },
-                    new WebCamDevice { name = "Front Camera", isFrontFacing = true }
-                };
-            }
-        }
+            new WebCamDevice { name = "Back Camera", isFrontFacing = false },
+            new WebCamDevice { name = "Front Camera", isFrontFacing = true }
+        };
 
         private readonly WebCamDevice device;
 
