@@ -10,13 +10,13 @@ public class GlassAndStickersPopup : MonoBehaviour
     public delegate void SelectedGlassesEvent( GlobalStatsLib.Glasses value );
 
 
-    public delegate void SelectedGlassesEventDONO( GlobalStatsLib.Glasses value, bool status );
+    public delegate void SelectedGlassesResultEvent( GlobalStatsLib.Glasses value, bool status );
 
 
     public delegate void SelectedStickersEvent( GlobalStatsLib.Stickers value );
 
 
-    public delegate void SelectedStickersEventDONO( GlobalStatsLib.Stickers value, bool status );
+    public delegate void SelectedStickersResultEvent( GlobalStatsLib.Stickers value, bool status );
 
     public static GlassAndStickersPopup Instance;
     public float sizeEmpty;
@@ -46,10 +46,10 @@ public class GlassAndStickersPopup : MonoBehaviour
 
     public event SelectedStickersEvent SelectSticer;
 
-    public event SelectedGlassesEventDONO SelectGlassResult;
+    public event SelectedGlassesResultEvent SelectGlassResult;
 
 
-    public event SelectedStickersEventDONO SelectStickerResult;
+    public event SelectedStickersResultEvent SelectStickerResult;
 
     public void OnSelectGlass( GlobalStatsLib.Glasses value )
     {
@@ -71,7 +71,7 @@ public class GlassAndStickersPopup : MonoBehaviour
 
     public void OnSelectGlassResult( GlobalStatsLib.Glasses value, bool status )
     {
-        SelectedGlassesEventDONO handler = SelectGlassResult;
+        SelectedGlassesResultEvent handler = SelectGlassResult;
         if( handler != null )
         {
             handler( value, status );
@@ -80,7 +80,7 @@ public class GlassAndStickersPopup : MonoBehaviour
 
     public void OnSelectStickerResult( GlobalStatsLib.Stickers value, bool status )
     {
-        SelectedStickersEventDONO handler = SelectStickerResult;
+        SelectedStickersResultEvent handler = SelectStickerResult;
         if( handler != null )
         {
             handler( value, status );

@@ -8,7 +8,7 @@ public class InstFruitButton : MonoBehaviour
 {
     public bool isLock = true;
     public GameObject lockObject;
-    TipeAddingScores isdouleLock;
+    TipeAddingScores scoresType;
     public double stockScores = 1f;
     public bool isIce;
 
@@ -33,7 +33,7 @@ public class InstFruitButton : MonoBehaviour
     {
         Unlock();
         // Computed before any purchase, so it records the lock state at start.
-        isdouleLock = isLock ? TipeAddingScores.two : TipeAddingScores.one;
+        scoresType = isLock ? TipeAddingScores.two : TipeAddingScores.one;
         coastText.text = price.ToString();
         GetComponent<Button>().onClick.AddListener(() =>
         {
@@ -76,7 +76,7 @@ public class InstFruitButton : MonoBehaviour
                 var cup = thisDrink.transform.eulerAngles.z > 110.0f &&
                           thisDrink.transform.eulerAngles.z < 250.0f;
                 initiater.Inst(InstObjects.RandomElement(),
-                    isdouleLock,
+                    scoresType,
                     stockScores,
                     isIce);
             }

@@ -11,21 +11,21 @@ public class animationStickers : MonoBehaviour
     {
     }
 
-    public void InitializeANimation(List<Sprite> InSpList)
+    public void InitializeAnimation(List<Sprite> sprites)
     {
-        StartCoroutine(coroSP(InSpList));
+        StartCoroutine(AnimateSprites(sprites));
     }
 
     /// <summary>
     /// Loops until the component is disabled or destroyed, picking a random sprite every 0.7
     /// seconds; repeats are possible.
     /// </summary>
-    IEnumerator coroSP(List<Sprite> InSp)
+    IEnumerator AnimateSprites(List<Sprite> sprites)
     {
         for (;;)
         {
             yield return new WaitForSeconds(0.7f);
-            GetComponent<Image>().sprite = MyUtils.RandomElement(InSp);
+            GetComponent<Image>().sprite = MyUtils.RandomElement(sprites);
         }
     }
 

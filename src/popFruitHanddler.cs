@@ -25,9 +25,9 @@ public class popFruitHanddler : MonoBehaviour
     void Start()
     {
         GlobalStatsLib.coctailType type = Fruits.Instance.This_List[Game.itemIndex].thisTypeToStickers;
-        var listo = Fruits.Instance.FruitsList.Where(t => t != null).ToList();
+        var candidates = Fruits.Instance.FruitsList.Where(t => t != null).ToList();
         var outList = new List<GameObject>();
-        GameObject randomOut;
+        GameObject picked;
 
         switch (type)
         {
@@ -36,9 +36,9 @@ public class popFruitHanddler : MonoBehaviour
                 // fruits; removing each pick keeps them unique.
                 for (var i = 0; i <= (int)Random.Range(3f, 5.1f); i++)
                 {
-                    randomOut = MyUtils.RandomElement(listo);
-                    outList.Add(randomOut);
-                    listo.Remove(randomOut);
+                    picked = MyUtils.RandomElement(candidates);
+                    outList.Add(picked);
+                    candidates.Remove(picked);
                 }
 
                 break;
@@ -50,9 +50,9 @@ public class popFruitHanddler : MonoBehaviour
                 // must hold that many.
                 for (var i = 0; i <= (int)Random.Range(15f, 20.1f); i++)
                 {
-                    randomOut = MyUtils.RandomElement(listo);
-                    outList.Add(randomOut);
-                    listo.Remove(randomOut);
+                    picked = MyUtils.RandomElement(candidates);
+                    outList.Add(picked);
+                    candidates.Remove(picked);
                 }
 
                 break;
@@ -62,7 +62,7 @@ public class popFruitHanddler : MonoBehaviour
 
         int TotalCount = 0;
 
-        foreach (var VARIABLE in outList)
+        foreach (var fruit in outList)
         {
             TotalCount++;
         }
@@ -104,25 +104,25 @@ public class popFruitHanddler : MonoBehaviour
 
         if (Fruits.Instance.This_List[Game.itemIndex].thisTypeToStickers == GlobalStatsLib.coctailType.free)
         {
-            var listo2 = new List<GameObject>();
+            var toppings = new List<GameObject>();
 
-            foreach (var gameObject in Fruits.Instance.UpFruitAndToople)
+            foreach (var prefab in Fruits.Instance.UpFruitAndToople)
             {
-                listo2.Add(gameObject);
+                toppings.Add(prefab);
             }
 
             // For free cocktails the item named fruit3 is always shown, plus two other random
             // distinct toppings.
-            var randomOut2 = listo2.FirstOrDefault(t => t.name == "fruit3");
-            var clone = Instantiate(randomOut2, PerentTransformToToople);
+            var topping = toppings.FirstOrDefault(t => t.name == "fruit3");
+            var clone = Instantiate(topping, PerentTransformToToople);
             clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-            listo2.Remove(randomOut2);
+            toppings.Remove(topping);
             for (int i = 0; i < 2; i++)
             {
-                randomOut2 = MyUtils.RandomElement(listo2);
-                clone = Instantiate(randomOut2, PerentTransformToToople);
+                topping = MyUtils.RandomElement(toppings);
+                clone = Instantiate(topping, PerentTransformToToople);
                 clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-                listo2.Remove(randomOut2);
+                toppings.Remove(topping);
             }
         }
         else
@@ -139,32 +139,32 @@ public class popFruitHanddler : MonoBehaviour
         }
 
 
-        int i_i = 0;
+        int iconsInRow = 0;
 
         // A first row is created even when outList is empty, so the fruit parent always gets one
         // row.
-        var c = Instantiate(horizontalCall, PerentTransformToFruit);
-        foreach (var VARIABLE in outList)
+        var row = Instantiate(horizontalCall, PerentTransformToFruit);
+        foreach (var fruit in outList)
         {
             // After five icons a new row starts; the counter is reset and counts the icon placed
             // in it.
-            if (i_i < 5)
+            if (iconsInRow < 5)
             {
-                i_i++;
-                var cloneIcon = Instantiate(VARIABLE, c.GetComponent<RectTransform>());
+                iconsInRow++;
+                var cloneIcon = Instantiate(fruit, row.GetComponent<RectTransform>());
             }
             else
             {
-                c = Instantiate(horizontalCall, PerentTransformToFruit);
-                i_i = 0;
-                i_i++;
-                var cloneIcon = Instantiate(VARIABLE, c.GetComponent<RectTransform>());
+                row = Instantiate(horizontalCall, PerentTransformToFruit);
+                iconsInRow = 0;
+                iconsInRow++;
+                var cloneIcon = Instantiate(fruit, row.GetComponent<RectTransform>());
             }
         }
     }
 
 
-    public void Inst(GameObject instObject, TipeAddingScores isDouble, double stockScores, bool isIce = false)
+    public void Inst(GameObject instObject, TipeAddingScores scoresType, double stockScores, bool isIce = false)
     {
         // Rejects once the list already holds MaxFruitCount things, so the drink takes at most
         // MaxFruitCount.
@@ -174,35 +174,35 @@ public class popFruitHanddler : MonoBehaviour
             return;
         }
 
-        GameObject clone_1_ = Instantiate(instObject);
-        var drink_ = FindObjectOfType<Drink>();
+        GameObject clone = Instantiate(instObject);
+        var drink = FindObjectOfType<Drink>();
         // Spawns at a random point inside the box spanned by the drink's two border markers,
         // keeping the prefab's depth.
-        clone_1_.transform.position = new Vector3(
-            Random.Range(drink_.LeftBordToCreate.position.x, drink_.RightBordToCreate.position.x),
-            Random.Range(drink_.LeftBordToCreate.position.y, drink_.RightBordToCreate.position.y),
+        clone.transform.position = new Vector3(
+            Random.Range(drink.LeftBordToCreate.position.x, drink.RightBordToCreate.position.x),
+            Random.Range(drink.LeftBordToCreate.position.y, drink.RightBordToCreate.position.y),
             instObject.transform.position.z);
-        switch (isDouble)
+        switch (scoresType)
         {
             case TipeAddingScores.none:
-                clone_1_.GetComponent<Thing>().SetUpScores(0, drink_.isEmpty);
+                clone.GetComponent<Thing>().SetUpScores(0, drink.isEmpty);
                 break;
             case TipeAddingScores.one:
-                clone_1_.GetComponent<Thing>().SetUpScores(stockScores, drink_.isEmpty);
+                clone.GetComponent<Thing>().SetUpScores(stockScores, drink.isEmpty);
                 break;
             case TipeAddingScores.two:
                 // The two option awards one point more than stockScores, not twice as many.
-                clone_1_.GetComponent<Thing>().SetUpScores(stockScores + 1, drink_.isEmpty);
+                clone.GetComponent<Thing>().SetUpScores(stockScores + 1, drink.isEmpty);
                 break;
             default:
-                throw new ArgumentOutOfRangeException(nameof(isDouble), isDouble, null);
+                throw new ArgumentOutOfRangeException(nameof(scoresType), scoresType, null);
         }
 
-        GameUI.Instance.SetSteck(clone_1_);
+        GameUI.Instance.SetSteck(clone);
 
         // The sound depends on whether the drink was empty before this item; ice gets its own
         // empty-glass sound.
-        if (drink_.isEmpty)
+        if (drink.isEmpty)
         {
             if (isIce)
                 SoundController.Instance.Play("empty_ice", false);

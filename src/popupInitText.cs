@@ -56,7 +56,7 @@ public class popupInitText : MonoBehaviour {
         }
     }
 
-    public void OpenLIcensePoUP()
+    public void OpenLicensePopUp()
     {
         LicensePopUpObjects.SetActive(true);
     }
@@ -165,10 +165,10 @@ public class popupInitText : MonoBehaviour {
 	/// The description is looked up by the enum name, so localization keys must match it exactly,
 	/// for example "stick_m".
 	/// </summary>
-	public void Init(popupType type_)
+	public void Init(popupType type)
 	{
-            actualType = type_;
-            description.text = Localization.inst.GetString(type_.ToString());
+            actualType = type;
+            description.text = Localization.inst.GetString(type.ToString());
             bodyObject.SetActive(true);
 	}
 
@@ -189,14 +189,14 @@ public class popupInitText : MonoBehaviour {
 	    fruit_object = fruitObject;
 	}
 
-    public void glassInit(glass_button g_o)
+    public void glassInit(glass_button glassObject)
     {
-        glass_object = g_o;
+        glass_object = glassObject;
     }
 
-    public void stickInit(sticker_button s_o)
+    public void stickInit(sticker_button stickerObject)
     {
-        stick_object = s_o;
+        stick_object = stickerObject;
     }
 
 

@@ -24,7 +24,7 @@ public class rawBtn : MonoBehaviour
         
     }
 
-    IEnumerator wt()
+    IEnumerator StartNewCameraTexture()
     {
         // Waits one frame before the old texture is released and a new one started.
         yield return null;
@@ -68,7 +68,7 @@ public class rawBtn : MonoBehaviour
         if(!PermisionRequest())
             return;
         
-            StartCoroutine(wt());
+            StartCoroutine(StartNewCameraTexture());
     }
 
     /// <summary>

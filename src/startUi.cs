@@ -46,7 +46,7 @@ public class StartUI : MonoBehaviour
         LicenseButton.onClick.AddListener(() =>
         {
             SoundController.Instance.Play("click", false);
-            popupInitText.Instance.OpenLIcensePoUP();
+            popupInitText.Instance.OpenLicensePopUp();
         });
         
         // Only Russian system language swaps these two labels; every other language keeps the

@@ -99,7 +99,7 @@ namespace GlobalStatsLib
             var go = Object.Instantiate( prefabObjectToInstantiate, parantTransform );
             go.GetComponent<Image>().sprite = spListToInstance.RandomElement();
             go.GetComponent<animationStickers>()
-              .InitializeANimation( spListToInstance );
+              .InitializeAnimation( spListToInstance );
             isInst = true;
             initedObject = go;
 
@@ -143,9 +143,9 @@ namespace GlobalStatsLib
         /// <summary>
         /// Unknown or none types cost nothing, so such an item shows a price of 0.
         /// </summary>
-        public static double GetPrceForType(coastType type_)
+        public static double GetPrceForType(coastType type)
         {
-            switch(type_)
+            switch(type)
             {
                 case coastType.drink:
                     return DrinkCoast;
