@@ -194,7 +194,7 @@ public class GlassAndStickersPopup : MonoBehaviour
                 else
                 {
                     glassImage.sprite = value.spriteInScene;
-                    glassImage.color = new Color( 1f, 1f, 1f, 1f );
+                    glassImage.color = Color.white;
                     OnSelectGlassResult( value, true );
                 }
             };

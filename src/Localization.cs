@@ -56,18 +56,15 @@ public static class MyUtils
     /// </summary>
     public static void ToGray(this UnityEngine.UI.Image img,float time)
     {
-        var thisColor = img.color;
-        img.color = Color.Lerp(Color.gray,thisColor,time);
+        img.color = Color.Lerp(Color.gray,img.color,time);
     }
     public static void ToWhite(this UnityEngine.UI.Image img,float time)
     {
-        var thisColor = img.color;
-        img.color = Color.Lerp(Color.white,thisColor,time);
+        img.color = Color.Lerp(Color.white,img.color,time);
     }
     public static void ToColor(this UnityEngine.UI.Image img, Color color,float time)
     {
-        var thisColor = img.color;
-        img.color = Color.Lerp(color,thisColor,time);
+        img.color = Color.Lerp(color,img.color,time);
     }
     /// <summary>
     /// Booleans are stored as 1 or 0 ints, unlike the "True"/"False" strings used for lock states
@@ -75,9 +72,8 @@ public static class MyUtils
     /// </summary>
     public static void SaveBool(string name,bool  value)
     {
-        int saveInt = value ? 1 : 0;
         //Сохраняем
-        PlayerPrefs.SetInt(name, saveInt);
+        PlayerPrefs.SetInt(name, value ? 1 : 0);
     }
     //LOAD
     public static bool LoadBool(string name)
@@ -88,8 +84,7 @@ public static class MyUtils
             SaveBool(name,  false);
             return false;
         }
-        int LoadBool= PlayerPrefs.GetInt(name);
-        return (LoadBool== 1);
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
 }

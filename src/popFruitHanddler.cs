@@ -115,13 +115,13 @@ public class popFruitHanddler : MonoBehaviour
             // distinct toppings.
             var topping = toppings.FirstOrDefault(t => t.name == "fruit3");
             var clone = Instantiate(topping, PerentTransformToToople);
-            clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+            clone.GetComponent<RectTransform>().localScale = Vector3.one;
             toppings.Remove(topping);
             for (int i = 0; i < 2; i++)
             {
                 topping = MyUtils.RandomElement(toppings);
                 clone = Instantiate(topping, PerentTransformToToople);
-                clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                clone.GetComponent<RectTransform>().localScale = Vector3.one;
                 toppings.Remove(topping);
             }
         }
@@ -134,7 +134,7 @@ public class popFruitHanddler : MonoBehaviour
             )
             {
                 var clone = Instantiate(o, PerentTransformToToople);
-                clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                clone.GetComponent<RectTransform>().localScale = Vector3.one;
             }
         }
 
@@ -151,14 +151,14 @@ public class popFruitHanddler : MonoBehaviour
             if (iconsInRow < 5)
             {
                 iconsInRow++;
-                var cloneIcon = Instantiate(fruit, row.GetComponent<RectTransform>());
+                Instantiate(fruit, row.GetComponent<RectTransform>());
             }
             else
             {
                 row = Instantiate(horizontalCall, PerentTransformToFruit);
                 iconsInRow = 0;
                 iconsInRow++;
-                var cloneIcon = Instantiate(fruit, row.GetComponent<RectTransform>());
+                Instantiate(fruit, row.GetComponent<RectTransform>());
             }
         }
     }

@@ -146,7 +146,7 @@ public class popupInitText : MonoBehaviour {
             
             // Hidden only after a handled case, because the early returns leave the dialog
             // showing.
-            bodyObject.gameObject.SetActive(false);
+            bodyObject.SetActive(false);
         });
         
         close_.onClick.AddListener(() =>
@@ -158,7 +158,7 @@ public class popupInitText : MonoBehaviour {
 	public void thisClose()
 	{
             SoundController.Instance.Play("click");
-            bodyObject.gameObject.SetActive(false);
+            bodyObject.SetActive(false);
 	}
 
 	/// <summary>

@@ -22,7 +22,7 @@ public class popupOpenner : MonoBehaviour
         }
         set
         {
-            ObjPOPUP.SetActive(value ?  true : false);
+            ObjPOPUP.SetActive(value);
         }
     }
 

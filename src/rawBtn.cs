@@ -80,7 +80,6 @@ public class rawBtn : MonoBehaviour
         if (UniAndroidPermission.IsPermitted(AndroidPermission.CAMERA))
             return true;
 
-        bool rtn = false;
         UniAndroidPermission.RequestPremission
             (AndroidPermission.CAMERA,
                 () =>
@@ -90,9 +89,8 @@ public class rawBtn : MonoBehaviour
                 () =>
                 {
                     gameObject.SetActive(false);
-                    rtn = false;
                 });
-        return rtn;
+        return false;
     }
     
 	void OnDisable()
@@ -115,7 +113,7 @@ public class rawBtn : MonoBehaviour
         GetComponent<RectTransform>().localEulerAngles = new Vector3(0f, 0f, ccwNeeded);
 
         // For example, 1280x720 gives 1.78 for the fitter.
-        float videoRatio = (float)CameraTexture.width / (float)CameraTexture.height;
+        float videoRatio = (float)CameraTexture.width / CameraTexture.height;
         GetComponent<AspectRatioFitter>().aspectRatio = videoRatio;
 
         if (CameraTexture.videoVerticallyMirrored)

@@ -28,11 +28,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; internal set; }
 

@@ -28,6 +28,11 @@ namespace UnityEngine
             get { return new Vector3(0f, 0f, 1f); }
         }
 
+        public static Vector3 one
+        {
+            get { return new Vector3(1f, 1f, 1f); }
+        }
+
         public static Vector3 operator *(Vector3 v, float d)
         {
             return new Vector3(v.x * d, v.y * d, v.z * d);
